@@ -22,9 +22,13 @@ namespace ClawfulFuture
         public override void Update(GameTime gameTime)
         {
             if (_constantSpeed)
+            {
                 Position.X -= (float)(_scrollingSpeed * gameTime.ElapsedGameTime.TotalSeconds);
+            }
             else
+            {
                 ApplySpeed(gameTime, _player, _scrollingSpeed);
+            }
         }
 
         public override void Draw(GameTime gameTime, SpriteBatch spriteBatch)
