@@ -44,11 +44,9 @@ namespace ClawfulFuture
             {
                 float l_deltaTime = (float)gameTime.ElapsedGameTime.TotalSeconds;
                 // At 5 frames per second the 4-frame swing lasts about 0.8 s, since the reset
-                // waits for the index to pass 4.
+                // waits for the index to reach 4.
                 m_animationIndex += l_deltaTime * m_animationSpeed;
-                // Strictly greater, so index 4.0 still draws a fifth frame at X = 4 * width before
-                // resetting.
-                if (m_animationIndex > m_animationTypeFramesCount)
+                if (m_animationIndex >= m_animationTypeFramesCount)
                 {
                     m_animationIndex = 0f;
                     isAttacking = false;

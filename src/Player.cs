@@ -111,13 +111,13 @@ namespace ClawfulFuture
                 m_animationIndex = 1;
             }
 
-            if (m_animationIndex > m_animationTypeFramesCount)
+            if (m_animationIndex >= m_animationTypeFramesCount)
             {
                 m_animationIndex = 0;
             }
 
             // Column comes from the whole part of the index, so an index of 2.7 draws frame 2; the
-            // index is reset only once it passes 3, so frame 3 is drawn too.
+            // index is reset once it reaches 3, so only frames 0 to 2 are drawn.
             _rectangle.X = (int)m_animationIndex * _rectangle.Width;
             // Each sheet row holds one Animationtype, in enum order, so RunLeft (1) reads the
             // second row.

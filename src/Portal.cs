@@ -57,9 +57,8 @@ namespace ClawfulFuture
             float timer = (float)gameTime.ElapsedGameTime.TotalSeconds;
             _animationIndex += timer * _animationSpeed;
 
-            // Frames run 0 to 8 because the reset happens only after the index exceeds 8, so the
-            // sheet needs nine columns.
-            if (_animationIndex > _animationTypeFramesCount)
+            // Frames run 0 to 7, as the reset happens once the index reaches 8.
+            if (_animationIndex >= _animationTypeFramesCount)
             {
                 _animationIndex = 0;
             }
