@@ -172,6 +172,7 @@ namespace ClawfulFuture
         protected override void LoadContent()
         {
             // Create a new SpriteBatch, which can be used to draw textures.
+            _spriteBatch?.Dispose();
             _spriteBatch = new SpriteBatch(GraphicsDevice);
 
             //Load images
