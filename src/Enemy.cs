@@ -139,16 +139,13 @@ namespace ClawfulFuture
 
         private void FireBeams(GameTime gameTime)
         {
-            float l_deltaTime = (float)gameTime.ElapsedGameTime.TotalSeconds;
             if (facingLeft)
             {
                 if (beams.Count < beamsInVolley)
                 {
                     Sprite l_beam = new Sprite(_beamTexture) { Layer = 1f };
                     l_beam.Position = Position;
-                    // Offset scales with frame time, unlike the fixed offset given to a recycled
-                    // beam below.
-                    l_beam.Position.Y += beamMovementX * l_deltaTime;
+                    l_beam.Position.Y += beamMovementX;
                     beams.Add(l_beam);
                 }
                 foreach (Sprite b in beams)
@@ -169,7 +166,7 @@ namespace ClawfulFuture
                 {
                     Sprite l_beam = new Sprite(_beamTexture) { Layer = 1f };
                     l_beam.Position = Position;
-                    l_beam.Position.Y += beamMovementX * l_deltaTime;
+                    l_beam.Position.Y += beamMovementX;
                     beams.Add(l_beam);
                 }
                 foreach (Sprite b in beams)
