@@ -38,8 +38,8 @@ namespace ClawfulFuture
         private Rectangle _portalSourceRec;
 
         private Texture2D _portalTexture;
-        private int portalTillingX = 8;
-        private int portalTillingY = 3;
+        private int portalTilingX = 8;
+        private int portalTilingY = 3;
 
         //Parallax
         private List<Parallax> _parallax;
@@ -63,8 +63,8 @@ namespace ClawfulFuture
         private Vector2 m_catPos = new Vector2(200, 440);
         private Vector2 m_catSpeed = new Vector2(10f, 0.2f);
         private float groundPositionY = 440;
-        private int catTillingX = 3;
-        private int catTillingY = 4;
+        private int catTilingX = 3;
+        private int catTilingY = 4;
 
         //CatLaser
         private Attack _catLaser;
@@ -82,7 +82,7 @@ namespace ClawfulFuture
         private Rectangle heart1Rec;
         private Rectangle heart2Rec;
         private Rectangle heart3Rec;
-        private int heartTillingX= 3;
+        private int heartTilingX= 3;
         private Vector2 _heart1Pos = new Vector2(20, 20);
         private Vector2 _heart2Pos = new Vector2(40, 20);
         private Vector2 _heart3Pos = new Vector2(60, 20);
@@ -134,7 +134,7 @@ namespace ClawfulFuture
        private Vector2 robot8Position = new Vector2(3050, 370);
        private Vector2 robot9Position = new Vector2(3400, 440);
        private Vector2 robot10Position = new Vector2(3800, 440);
-       private int robotTillingX = 2;
+       private int robotTilingX = 2;
        /// <summary>
        /// Recomputed every game frame; with no robots it stays true.
        /// </summary>
@@ -219,23 +219,23 @@ namespace ClawfulFuture
 
             
             //Calculate the source rectangle for player
-            m_sourceRect = new Rectangle(0, 0, m_catTexture.Width / catTillingX, m_catTexture.Height / catTillingY);
+            m_sourceRect = new Rectangle(0, 0, m_catTexture.Width / catTilingX, m_catTexture.Height / catTilingY);
 
             //Calculate the source rectangle for cat attack
             _laserSourceRec = new Rectangle(0, 0, _catLaserTexture.Width / catLaserTilingX, _catLaserTexture.Height);
             
             //Calculate the source rectangle for robots
-            _robotCollRec = new Rectangle(0, 0, _robotTexture.Width / robotTillingX , _robotTexture.Height);
+            _robotCollRec = new Rectangle(0, 0, _robotTexture.Width / robotTilingX , _robotTexture.Height);
             
             //Calculate the source rectangle for the player's health
-            heart1Rec= new Rectangle(0, 0, _heartTexture.Width / heartTillingX, _heartTexture.Height);
+            heart1Rec= new Rectangle(0, 0, _heartTexture.Width / heartTilingX, _heartTexture.Height);
             // Rectangle is a struct, so each heart gets its own copy and its X changes
             // independently.
             heart2Rec =   heart1Rec;
             heart3Rec = heart1Rec;
 
             //Calculates the source rectangle for portal
-            _portalSourceRec = new Rectangle(0, 0, _portalTexture.Width / portalTillingX, _portalTexture.Height / portalTillingY);
+            _portalSourceRec = new Rectangle(0, 0, _portalTexture.Width / portalTilingX, _portalTexture.Height / portalTilingY);
 
             //Insatnce of player
             _cat = new Player(m_catTexture, m_sourceRect, m_catSpeed)
