@@ -120,7 +120,7 @@ namespace ClawfulFuture
 
        //Robots
        private Texture2D _robotTexture;
-       private Rectangle _robotCollRec;
+       private Rectangle _robotSourceRec;
        private Texture2D _beamTexture;
        private Enemy[] robots = new Enemy[10];
        private Vector2[] robotPositions = new Vector2[10];
@@ -225,7 +225,7 @@ namespace ClawfulFuture
             _laserSourceRec = new Rectangle(0, 0, _catLaserTexture.Width / catLaserTilingX, _catLaserTexture.Height);
             
             //Calculate the source rectangle for robots
-            _robotCollRec = new Rectangle(0, 0, _robotTexture.Width / robotTilingX , _robotTexture.Height);
+            _robotSourceRec = new Rectangle(0, 0, _robotTexture.Width / robotTilingX , _robotTexture.Height);
             
             //Calculate the source rectangle for the player's health
             heart1Rec= new Rectangle(0, 0, _heartTexture.Width / heartTilingX, _heartTexture.Height);
@@ -275,7 +275,7 @@ namespace ClawfulFuture
             robotPositions[9] = robot10Position;
             for (int i = 0; i < robots.Length; i++)
             {
-                robots[i] = new Enemy(_robotTexture,_beamTexture,_robotCollRec, _cat)
+                robots[i] = new Enemy(_robotTexture,_beamTexture,_robotSourceRec, _cat)
                 {
                     Position = robotPositions[i],
                     Layer = 1.0f
