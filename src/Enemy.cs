@@ -21,7 +21,7 @@ namespace ClawfulFuture
         private int playerKnockbackX = 15;
         private List<Sprite> beams = new List<Sprite>();
         private int beamsInVolley = 3;
-        private int beamMovementX = 20;
+        private int beamOffsetY = 20;
 
         public Enemy(Texture2D texture, Texture2D beamTexture, Rectangle rectangle, Player player) : base(texture)
         {
@@ -145,7 +145,7 @@ namespace ClawfulFuture
                 {
                     Sprite l_beam = new Sprite(_beamTexture) { Layer = 1f };
                     l_beam.Position = Position;
-                    l_beam.Position.Y += beamMovementX;
+                    l_beam.Position.Y += beamOffsetY;
                     beams.Add(l_beam);
                 }
                 foreach (Sprite b in beams)
@@ -156,7 +156,7 @@ namespace ClawfulFuture
                     if(b.Position.X <= Position.X - 500)
                     {
                         b.Position = Position;
-                        b.Position.Y += beamMovementX;
+                        b.Position.Y += beamOffsetY;
                     }
                 }
             } 
@@ -166,7 +166,7 @@ namespace ClawfulFuture
                 {
                     Sprite l_beam = new Sprite(_beamTexture) { Layer = 1f };
                     l_beam.Position = Position;
-                    l_beam.Position.Y += beamMovementX;
+                    l_beam.Position.Y += beamOffsetY;
                     beams.Add(l_beam);
                 }
                 foreach (Sprite b in beams)
@@ -175,7 +175,7 @@ namespace ClawfulFuture
                     if (b.Position.X >= Position.X + 500)
                     {
                         b.Position = Position;
-                        b.Position.Y += beamMovementX;
+                        b.Position.Y += beamOffsetY;
                     }
                 }
             }
