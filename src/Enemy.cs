@@ -17,7 +17,7 @@ namespace ClawfulFuture
         public float laserAnimIndex, laserAnimIndexLeft;
         public bool facingLeft;
         private Texture2D _beamTexture;
-        private float shoot;
+        private float shootTimer;
         private int playerKnockbackX = 15;
         private List<Sprite> beams = new List<Sprite>();
         private int beamsInVolley = 3;
@@ -53,10 +53,10 @@ namespace ClawfulFuture
                 CheckPlayerCollisions();
                 // A volley step every 0.2 s: one new beam per step until three exist, then the
                 // same beams are reused.
-                shoot += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                if (shoot > 0.2f)
+                shootTimer += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                if (shootTimer > 0.2f)
                 {
-                    shoot = 0f;
+                    shootTimer = 0f;
                     FireBeams(gameTime);
                 }
                 foreach (Sprite beam in beams)
