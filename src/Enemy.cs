@@ -162,7 +162,7 @@ namespace ClawfulFuture
             } 
             if (!facingLeft)
             {
-                if (beams.Count < 3)
+                if (beams.Count < beamsInVolley)
                 {
                     Sprite l_beam = new Sprite(_beamTexture) { Layer = 1f };
                     l_beam.Position = Position;
