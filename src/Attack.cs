@@ -42,10 +42,9 @@ namespace ClawfulFuture
             }
             if (isAttacking)
             {
-                float l_deltaTime = (float)gameTime.ElapsedGameTime.TotalSeconds;
                 // At 5 frames per second the 4-frame swing lasts about 0.8 s, since the reset
                 // waits for the index to reach 4.
-                m_animationIndex += l_deltaTime * m_animationSpeed;
+                m_animationIndex += (float)gameTime.ElapsedGameTime.TotalSeconds * m_animationSpeed;
                 if (m_animationIndex >= m_animationTypeFramesCount)
                 {
                     m_animationIndex = 0f;

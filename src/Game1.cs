@@ -404,7 +404,6 @@ namespace ClawfulFuture
         protected override void Draw(GameTime gameTime)
         {
             GraphicsDevice.Clear(Color.CornflowerBlue);
-            var deltaTime = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
             // FrontToBack draws higher Layer values on top, so call order inside each screen's
             // draw does not decide overlap. PointClamp keeps pixel art unsmoothed.

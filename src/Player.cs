@@ -101,8 +101,7 @@ namespace ClawfulFuture
 
         private void DoAnimation(GameTime gameTime)
         {
-            float timer = (float)gameTime.ElapsedGameTime.TotalSeconds;
-            m_animationIndex += timer * m_animationSpeed;
+            m_animationIndex += (float)gameTime.ElapsedGameTime.TotalSeconds * m_animationSpeed;
 
             if (idle)
             {

@@ -54,8 +54,7 @@ namespace ClawfulFuture
 
         private void DoAnimation(GameTime gameTime)
         {
-            float timer = (float)gameTime.ElapsedGameTime.TotalSeconds;
-            _animationIndex += timer * _animationSpeed;
+            _animationIndex += (float)gameTime.ElapsedGameTime.TotalSeconds * _animationSpeed;
 
             // Frames run 0 to 7, as the reset happens once the index reaches 8.
             if (_animationIndex >= _animationTypeFramesCount)
