@@ -208,7 +208,7 @@ namespace ClawfulFuture
             _creditsMenu = new Sprite(Content.Load<Texture2D>("images/menus/creditsMenu"));
             _controls = new Sprite(Content.Load<Texture2D>("images/menus/controls"));
             _deathBackground = new Sprite(Content.Load<Texture2D>("images/menus/death"));
-            _wonBackground = new Sprite(Content.Load<Texture2D>("images//menus/won"));
+            _wonBackground = new Sprite(Content.Load<Texture2D>("images/menus/won"));
 
             //Set the position of menu buttons
             _startButton.Position = new Vector2(330, 150);
