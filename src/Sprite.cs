@@ -5,7 +5,7 @@ namespace ClawfulFuture
 {
     public class Sprite : Component
     {
-        protected float _layer { get; set; }
+        protected float _layer;
         public float Layer
         {
             get { return _layer; }
